@@ -1,0 +1,171 @@
+// The host: does Unity's part for the scripts in src/. It builds each scene in code, runs the
+// frames and turns the commands read from standard input into taps, touches and collisions.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static class Host {
+
+	public static string scene;
+	static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
+	static Dictionary<string, Action> scenes = new Dictionary<string, Action> {
+		["Menu"] = Menu,
+	};
+
+	public static void Main () {
+		Load ("Menu");
+		string line;
+		while ((line = Console.ReadLine ()) != null) {
+			Do (line);
+		}
+	}
+
+	// Runs one command; every command but look ends with one frame. A wrong command, an unknown
+	// object or an unknown scene is reported in one line and changes nothing.
+	public static void Do (string line) {
+		var w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		switch (w.Length > 0 ? w[0] : "") {
+		case "look" when w.Length == 1:
+			Look ();
+			return;
+		case "scene" when w.Length == 2:
+			if (!Known (w[1])) {
+				return;
+			}
+			Application.LoadLevel (w[1]);
+			break;
+		case "wait" when w.Length == 2 && float.TryParse (w[1], out float seconds):
+			for (int i = (int) Math.Round (seconds / 0.05f); i > 0; i--) {
+				Frame ();
+			}
+			return;
+		case "tap" when w.Length == 2:
+			var button = GameObject.Find (w[1])?.GetComponent<Button> ();
+			if (button == null) {
+				Console.WriteLine ("no button " + w[1]);
+				return;
+			}
+			if (button.interactable) {
+				button.onClick.Invoke ();
+			}
+			break;
+		case "touch" when w.Length == 3 && float.TryParse (w[1], out float x) && float.TryParse (w[2], out float y):
+			Input.touch.phase = Input.touchCount == 0 ? TouchPhase.Began : TouchPhase.Moved;
+			Input.touch.position = new Vector2 (x, y);
+			Input.touchCount = 1;
+			Input.mousePosition = new Vector3 (x, y, 0);
+			Input.fire1 = true;
+			break;
+		case "release" when w.Length == 1:
+			Input.touch.phase = TouchPhase.Ended;
+			Input.fire1 = false;
+			break;
+		case "hit" when w.Length == 3:
+			var first = GameObject.Find (w[1]);
+			var other = GameObject.Find (w[2]);
+			if (first == null || other == null) {
+				Console.WriteLine ("no object " + (first == null ? w[1] : w[2]));
+				return;
+			}
+			Send (first, "OnTriggerEnter2D", other.GetComponent<Collider2D> ());
+			Send (other, "OnTriggerEnter2D", first.GetComponent<Collider2D> ());
+			break;
+		default:
+			Console.WriteLine ("unknown command " + line);
+			return;
+		}
+		Frame ();
+	}
+
+	// Start once before the first Update of each active object's scripts, then Update, then the
+	// level asked for.
+	static void Frame () {
+		Time.deltaTime = 0.05f;
+		foreach (var g in GameObject.all.ToArray ()) {
+			if (g.activeSelf) {
+				foreach (var script in g.GetComponents<MonoBehaviour> ()) {
+					if (started.Add (script)) {
+						Call (script, "Start");
+					}
+					Call (script, "Update");
+				}
+			}
+		}
+		if (Input.touch.phase == TouchPhase.Began) {
+			Input.touch.phase = TouchPhase.Moved;
+		} else if (Input.touch.phase == TouchPhase.Ended) {
+			Input.touchCount = 0;
+		}
+		var level = Application.levelToLoad;
+		Application.levelToLoad = null;
+		if (level != null && Known (level)) {
+			Load (level);
+		}
+	}
+
+	static bool Known (string level) {
+		if (!scenes.ContainsKey (level)) {
+			Console.WriteLine ("unknown scene " + level);
+		}
+		return scenes.ContainsKey (level);
+	}
+
+	static void Load (string name) {
+		GameObject.all.Clear ();
+		started.Clear ();
+		scene = name;
+		scenes[name] ();
+		Console.WriteLine ("scene " + name);
+	}
+
+	static void Look () {
+		Console.WriteLine ("in " + scene);
+		foreach (var g in GameObject.all) {
+			var text = g.GetComponent<Text> ();
+			var image = g.GetComponent<Image> ();
+			if (g.activeSelf && (text != null || image != null)) {
+				Console.WriteLine (g.name + " " + g.transform.position + " " + (text != null ? text.text : image.sprite?.name));
+			}
+		}
+	}
+
+	// Calls a script's message by name, as the engine does, where the script has it.
+	static void Call (MonoBehaviour script, string message, params object[] args) {
+		script.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (script, args);
+	}
+
+	static void Send (GameObject g, string message, params object[] args) {
+		foreach (var script in g.GetComponents<MonoBehaviour> ()) {
+			Call (script, message, args);
+		}
+	}
+
+	static T Add<T> (string name) where T : Component, new () {
+		return new GameObject (name).AddComponent<T> ();
+	}
+
+	static Image AddImage (string name, Sprite sprite = null) {
+		var image = Add<Image> (name);
+		image.sprite = sprite ?? new Sprite { name = name };
+		return image;
+	}
+
+	static Button AddButton (string name, UnityAction click) {
+		var button = AddImage (name).gameObject.AddComponent<Button> ();
+		button.onClick.AddListener (click);
+		return button;
+	}
+
+	static void Menu () {
+		Add<GameStart> ("Game");
+		var audio = Add<setAudio> ("Audio");
+		audio.audioOff = AddImage ("AudioOff").gameObject;
+		audio.audioOff.SetActive (false);
+		AddButton ("Sound", audio.changeState);
+		var level = Add<ChangeLevel> ("Level");
+		AddButton ("Play", () => level.changeScene ("Intro"));
+	}
+}
