@@ -13,6 +13,8 @@ public static class Host {
 	static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
 	static Dictionary<string, Action> scenes = new Dictionary<string, Action> {
 		["Menu"] = Menu,
+		["Intro"] = Intro,
+		["End"] = End,
 	};
 
 	public static void Main () {
@@ -159,6 +161,18 @@ public static class Host {
 		return button;
 	}
 
+	static Text AddText (string name, string text) {
+		var label = Add<Text> (name);
+		label.text = text;
+		return label;
+	}
+
+	static AudioSource AddAudio (string name) {
+		var source = Add<AudioSource> (name);
+		source.clip = new AudioClip { name = name };
+		return source;
+	}
+
 	static void Menu () {
 		Add<GameStart> ("Game");
 		var audio = Add<setAudio> ("Audio");
@@ -167,5 +181,35 @@ public static class Host {
 		AddButton ("Sound", audio.changeState);
 		var level = Add<ChangeLevel> ("Level");
 		AddButton ("Play", () => level.changeScene ("Intro"));
+	}
+
+	static void Intro () {
+		var strip = Add<changeVignettes> ("Strip");
+		strip.scene = "Buttons";
+		for (int i = 0; i < 3; i++) {
+			var panel = AddButton ("Panel" + i, strip.nextVignette);
+			panel.interactable = false;
+			panel.gameObject.SetActive (i == 0);
+			strip.vignetteList.Add (panel.gameObject);
+			strip.audioList.Add (AddAudio ("Narration" + i).gameObject);
+		}
+	}
+
+	static void End () {
+		var ending = Add<endVignettes> ("Ending");
+		var first = AddButton ("Panel0", ending.nextVignette);
+		first.interactable = false;
+		ending.vignetteList.Add (first.gameObject);
+		ending.vignetteList.Add (AddImage ("Panel1").gameObject);
+		ending.vignetteList[1].SetActive (false);
+		ending.audioList.Add (AddAudio ("Narration0").gameObject);
+		ending.audioList.Add (AddAudio ("Narration1").gameObject);
+		ending.altSprite = new Sprite { name = "Panel0Alt" };
+		ending.endMusic = AddAudio ("EndMusic");
+		ending.resultats = AddText ("Result", "$$$$ milions");
+		AddButton ("Facebook", Add<Fbshare> ("Share").FacebookShare);
+		AddButton ("Twitter", Add<openTwitter> ("Tweet").ShareToTwitter);
+		var level = Add<ChangeLevel> ("Level");
+		AddButton ("Menu", () => level.changeScene ("Menu"));
 	}
 }

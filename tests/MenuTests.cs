@@ -49,6 +49,7 @@ public class MenuTests {
 
 	[Fact]
 	public void PlayAsksForIntro () {
-		Assert.Contains ("scene Intro", Run ("scene Menu", "wait 0.05", "tap Play"));
+		Run ("scene Menu", "wait 0.05", "tap Play");
+		Assert.Equal ("Intro", Host.scene);
 	}
 }

@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static MenuTests;
+
+public class StripTests {
+
+	static AudioSource Audio (string name) {
+		return GameObject.Find (name).GetComponent<AudioSource> ();
+	}
+
+	[Fact]
+	public void IntroPanelsUnlockAfterASecondThenLeadToButtons () {
+		Assert.Contains ("play Narration0", Run ("scene Intro", "tap Panel0"));
+		Assert.NotNull (GameObject.Find ("Panel0"));
+		Assert.Contains ("play Narration1", Run ("wait 1", "tap Panel0"));
+		Assert.Null (GameObject.Find ("Panel0"));
+		Assert.NotNull (GameObject.Find ("Panel1"));
+		Assert.False (Audio ("Narration0").isPlaying);
+		Assert.Contains ("scene Buttons", Run ("wait 1", "tap Panel1", "wait 1", "tap Panel2"));
+	}
+
+	[Fact]
+	public void IntroWithoutSceneStaysOnLastPanel () {
+		Run ("scene Intro", "wait 0.05");
+		GameObject.Find ("Strip").GetComponent<changeVignettes> ().scene = "";
+		Run ("wait 1", "tap Panel0", "wait 1", "tap Panel1", "wait 1", "tap Panel2");
+		Assert.Equal ("Intro", Host.scene);
+		Assert.NotNull (GameObject.Find ("Panel2"));
+	}
+
+	[Fact]
+	public void LowScoreEndingShowsAltPanelAndFirstNarration () {
+		PlayerPrefs.SetInt ("Player Score", 50);
+		Assert.Contains ("play Narration0", Run ("scene End", "wait 0.05"));
+		Assert.Equal ("Panel0Alt", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("2.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
+		Assert.Contains ("play EndMusic", Run ("wait 1", "tap Panel0"));
+		Assert.Null (GameObject.Find ("Panel0"));
+		Assert.NotNull (GameObject.Find ("Panel1"));
+		Assert.False (Audio ("Narration0").isPlaying);
+	}
+
+	[Fact]
+	public void HighScoreEndingPlaysSecondNarration () {
+		PlayerPrefs.SetInt ("Player Score", 150);
+		Assert.Contains ("play Narration1", Run ("scene End", "wait 0.05"));
+		Assert.Equal ("Panel0", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("3.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
+		Run ("wait 1", "tap Panel0");
+		Assert.False (Audio ("Narration1").isPlaying);
+	}
+
+	[Fact]
+	public void ShareButtonsOpenUrlsWithTheScore () {
+		PlayerPrefs.SetInt ("Player Score", 50);
+		var output = Run ("scene End", "wait 0.05", "tap Facebook", "tap Twitter");
+		Assert.Contains ("open https://www.facebook.com/dialog/feed?app_id=", output);
+		Assert.Contains ("&caption=He%20aconseguit%202.5%20milions%20de%20vots", output);
+		Assert.Contains ("open http://twitter.com/intent/tweet?text=He+aconseguit+2.5+milions", output);
+		Assert.Contains ("millorar-ho%3F+https%3A%2F%2F", output);
+		Assert.Contains ("+%23independencia&lang=en", output);
+	}
+
+	[Fact]
+	public void EndMenuButtonGoesBackToMenu () {
+		Run ("scene End", "wait 0.05", "tap Menu");
+		Assert.Equal ("Menu", Host.scene);
+	}
+}
