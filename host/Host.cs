@@ -15,6 +15,8 @@ public static class Host {
 		["Menu"] = Menu,
 		["Intro"] = Intro,
 		["End"] = End,
+		["Buttons"] = Buttons,
+		["Timer"] = Timer,
 	};
 
 	public static void Main () {
@@ -173,6 +175,25 @@ public static class Host {
 		return source;
 	}
 
+	static List<Sprite> Sprites (params string[] names) {
+		return new List<string> (names).ConvertAll (name => new Sprite { name = name });
+	}
+
+	// The plain face, the happy one and the hurt one.
+	static List<Sprite> Faces (string name) {
+		return Sprites (name, name + "Happy", name + "Hurt");
+	}
+
+	static GameObject AddSounds () {
+		var sounds = Add<audioLists> ("Sounds");
+		sounds.source = sounds.gameObject.AddComponent<AudioSource> ();
+		for (int i = 0; i < 2; i++) {
+			sounds.goodList.Add (new AudioClip { name = "Good" + i });
+			sounds.badList.Add (new AudioClip { name = "Bad" + i });
+		}
+		return sounds.gameObject;
+	}
+
 	static void Menu () {
 		Add<GameStart> ("Game");
 		var audio = Add<setAudio> ("Audio");
@@ -211,5 +232,31 @@ public static class Host {
 		AddButton ("Twitter", Add<openTwitter> ("Tweet").ShareToTwitter);
 		var level = Add<ChangeLevel> ("Level");
 		AddButton ("Menu", () => level.changeScene ("Menu"));
+	}
+
+	static void Buttons () {
+		var grid = Add<ButtonsController> ("Grid");
+		grid.changeScene = "Capa";
+		grid.imageList = Sprites ("Empty", "Face1", "Face2", "Face3", "Target", "Double");
+		for (int i = 0; i < 16; i++) {
+			int slot = i;
+			var button = AddButton ("Button" + i, () => grid.changeButton (slot));
+			button.image.sprite = grid.imageList[0];
+			grid.buttonList.Add (button.gameObject);
+			grid.guantsList.Add (AddImage ("Glove" + i).gameObject);
+			grid.guantsList[i].SetActive (false);
+		}
+		grid.puppetList = Faces ("Puppet");
+		grid.puppet = AddImage ("Puppet", grid.puppetList[0]).gameObject;
+		grid.textScore = AddText ("Score", "");
+		grid.audio = AddAudio ("Tap");
+		grid.audios = AddSounds ();
+	}
+
+	static void Timer () {
+		var round = Add<GameTimer> ("Round");
+		round.changeScene = "End";
+		round.text = AddText ("Timer", "");
+		round.textScore = AddText ("Score", "");
 	}
 }
