@@ -2,6 +2,7 @@
 // frames and turns the commands read from standard input into taps, touches and collisions.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
@@ -17,6 +18,8 @@ public static class Host {
 		["End"] = End,
 		["Buttons"] = Buttons,
 		["Timer"] = Timer,
+		["Capa"] = Capa,
+		["Fly"] = Fly,
 	};
 
 	public static void Main () {
@@ -68,14 +71,14 @@ public static class Host {
 			Input.fire1 = false;
 			break;
 		case "hit" when w.Length == 3:
-			var first = GameObject.Find (w[1]);
-			var other = GameObject.Find (w[2]);
+			var first = GameObject.Find (w[1])?.GetComponent<Collider2D> ();
+			var other = GameObject.Find (w[2])?.GetComponent<Collider2D> ();
 			if (first == null || other == null) {
-				Console.WriteLine ("no object " + (first == null ? w[1] : w[2]));
+				Console.WriteLine ("no collider " + (first == null ? w[1] : w[2]));
 				return;
 			}
-			Send (first, "OnTriggerEnter2D", other.GetComponent<Collider2D> ());
-			Send (other, "OnTriggerEnter2D", first.GetComponent<Collider2D> ());
+			Send (first.gameObject, "OnTriggerEnter2D", other);
+			Send (other.gameObject, "OnTriggerEnter2D", first);
 			break;
 		default:
 			Console.WriteLine ("unknown command " + line);
@@ -176,7 +179,11 @@ public static class Host {
 	}
 
 	static List<Sprite> Sprites (params string[] names) {
-		return new List<string> (names).ConvertAll (name => new Sprite { name = name });
+		return names.Select (name => new Sprite { name = name }).ToList ();
+	}
+
+	static List<Sprite> Numbered (string name, int count) {
+		return Sprites (Enumerable.Range (0, count).Select (i => name + i).ToArray ());
 	}
 
 	// The plain face, the happy one and the hurt one.
@@ -192,6 +199,36 @@ public static class Host {
 			sounds.badList.Add (new AudioClip { name = "Bad" + i });
 		}
 		return sounds.gameObject;
+	}
+
+	// An object that touches others: an Image, a Collider2D and a tag.
+	static GameObject AddBody (string name, string tag, Sprite sprite = null) {
+		var body = AddImage (name, sprite).gameObject;
+		body.tag = tag;
+		body.AddComponent<Collider2D> ();
+		return body;
+	}
+
+	static GameObject AddItem (string tag) {
+		var item = AddBody (tag, tag);
+		item.AddComponent<Rigidbody2D> ();
+		item.SetActive (false);
+		return item;
+	}
+
+	// A TriggerEvents2D for one tag: onEnter calls action, then hides the object that touched.
+	static void OnEnter (GameObject g, string tag, UnityAction action) {
+		var trigger = g.AddComponent<TriggerEvents2D> ();
+		trigger.tags.Add (tag);
+		trigger.onEnter = new UnityEvent ();
+		trigger.onEnter.AddListener (action);
+		trigger.onEnter.AddListener (() => TriggerEvents2D.current.SetActive (false));
+	}
+
+	static Camera AddCamera () {
+		var camera = Add<Camera> ("Camera");
+		camera.transform.position = new Vector3 (0, 0, -10);
+		return camera;
 	}
 
 	static void Menu () {
@@ -258,5 +295,48 @@ public static class Host {
 		round.changeScene = "End";
 		round.text = AddText ("Timer", "");
 		round.textScore = AddText ("Score", "");
+	}
+
+	static void Capa () {
+		var round = Add<GameTimerCapa> ("Round");
+		round.changeScene = "Fly";
+		round.text = AddText ("Timer", "");
+		round.textScore = AddText ("Score", "");
+		round.imageList = Faces ("Character");
+		round.supercat = AddBody ("Character", "Player", round.imageList[0]);
+		round.supercat.transform.position = new Vector3 (0, -100, 0);
+		round.sceneryList = Numbered ("Scenery", 6);
+		round.sceneBG = AddImage ("Background", round.sceneryList[0]).gameObject;
+		round.sigles = AddItem ("Item");
+		round.siglesB = AddItem ("ItemB");
+		round.siglesList = Numbered ("Sigla", 9);
+		round.audios = AddSounds ();
+		var ground = Add<Collider2D> ("Ground").gameObject;
+		OnEnter (round.supercat, "Item", () => round.addScore (1));
+		OnEnter (round.supercat, "ItemB", () => round.addScore (-2));
+		OnEnter (ground, "Item", () => round.addScoreGround (1));
+		OnEnter (ground, "ItemB", () => round.addScoreGround (-2));
+		AddCamera ();
+	}
+
+	static void Fly () {
+		var round = Add<GameTimerFly> ("Round");
+		round.changeScene = "End";
+		round.text = AddText ("Timer", "");
+		round.textScore = AddText ("Score", "");
+		round.panel = AddImage ("Panel").gameObject;
+		float x = 0;
+		foreach (var tag in new[] { "Vote", "Wall", "Vote", "Wall" }) {
+			var obstacle = AddBody (tag, tag).transform;
+			obstacle.SetParent (round.panel.transform);
+			obstacle.localPosition = new Vector3 (x += 100, tag == "Vote" ? 50 : -50, 0);
+		}
+		round.imageList = Faces ("Character");
+		round.supercat = AddBody ("Character", "Player", round.imageList[0]);
+		round.supercat.transform.position = new Vector3 (-150, 0, 0);
+		OnEnter (round.supercat, "Vote", () => round.addScore (1));
+		OnEnter (round.supercat, "Wall", () => round.addScore (0));
+		round.audios = AddSounds ();
+		AddCamera ().gameObject.AddComponent<RayCaster> ();
 	}
 }

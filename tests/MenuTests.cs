@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Engine state is static: the tests run one at a time.
@@ -18,17 +19,31 @@ public class MenuTests {
 		return output.ToString ();
 	}
 
+	// Loads the scene, then stores the score that its scripts read when they start: the old
+	// scene's last frame may store another.
+	public static void Enter (string scene, int score) {
+		Run ("scene " + scene);
+		PlayerPrefs.SetInt ("Player Score", score);
+	}
+
+	// The text or the sprite that the active object name shows.
+	public static string Shown (string name) {
+		var g = GameObject.Find (name);
+		return g.GetComponent<Text> ()?.text ?? g.GetComponent<Image> ().sprite.name;
+	}
+
 	[Fact]
 	public void EnteringMenuResetsScore () {
-		PlayerPrefs.SetInt ("Player Score", 42);
-		Run ("scene Menu", "wait 0.05");
+		Enter ("Menu", 42);
+		Run ("wait 0.05");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Player Score"));
 	}
 
 	[Fact]
 	public void SoundMutesAndUnmutes () {
+		Enter ("Menu", 0);
 		PlayerPrefs.SetInt ("Audio", 0);
-		Run ("scene Menu", "wait 0.05", "tap Sound");
+		Run ("wait 0.05", "tap Sound");
 		Assert.Equal (0, AudioListener.volume);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Audio"));
 		Assert.NotNull (GameObject.Find ("AudioOff"));
@@ -40,9 +55,10 @@ public class MenuTests {
 
 	[Fact]
 	public void MenuStartsMutedWhenSaved () {
+		Enter ("Menu", 0);
 		PlayerPrefs.SetInt ("Audio", 1);
 		AudioListener.volume = 1;
-		Run ("scene Menu", "wait 0.05");
+		Run ("wait 0.05");
 		Assert.Equal (0, AudioListener.volume);
 		Assert.NotNull (GameObject.Find ("AudioOff"));
 	}

@@ -1,20 +1,15 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static MenuTests;
 
 public class RoundTests {
 
-	static string Shown (string name) {
-		var g = GameObject.Find (name);
-		return g.GetComponent<Text> ()?.text ?? g.GetComponent<Image> ().sprite.name;
-	}
-
 	// Random decides the first slot and its kind: the round is entered again until its first
 	// spawn, 0.81 s in, has the sprite asked for.
-	static string Spawned (string sprite) {
+	static string Spawned (string sprite, int score) {
 		for (int tries = 0; tries < 100; tries++) {
-			Run ("scene Buttons", "wait 0.9");
+			Enter ("Buttons", score);
+			Run ("wait 0.9");
 			for (int i = 0; i < 16; i++) {
 				if (Shown ("Button" + i).StartsWith (sprite)) {
 					return "Button" + i;
@@ -26,8 +21,7 @@ public class RoundTests {
 
 	[Fact]
 	public void TappingATargetScoresAndShowsTheGlove () {
-		PlayerPrefs.SetInt ("Player Score", 0);
-		var target = Spawned ("Target");
+		var target = Spawned ("Target", 0);
 		Assert.Equal ("2 milions", Shown ("Score"));
 		Run ("tap " + target);
 		Assert.Equal ("2.01 milions", Shown ("Score"));
@@ -44,8 +38,7 @@ public class RoundTests {
 
 	[Fact]
 	public void TappingAFaceCostsAPoint () {
-		PlayerPrefs.SetInt ("Player Score", 0);
-		var face = Spawned ("Face");
+		var face = Spawned ("Face", 0);
 		Assert.Contains ("play Bad", Run ("tap " + face));
 		Assert.Equal ("1.99 milions", Shown ("Score"));
 		Assert.Equal ("PuppetHurt", Shown ("Puppet"));
@@ -53,8 +46,7 @@ public class RoundTests {
 
 	[Fact]
 	public void ADoubleTargetTakesTwoTapsAndGainsASecond () {
-		PlayerPrefs.SetInt ("Player Score", 0);
-		var target = Spawned ("Double");
+		var target = Spawned ("Double", 0);
 		Assert.Contains ("play Good", Run ("tap " + target));
 		Assert.Equal ("Target", Shown (target));
 		Assert.Equal ("2 milions", Shown ("Score"));
@@ -66,16 +58,16 @@ public class RoundTests {
 
 	[Fact]
 	public void AnUntappedTargetEndsTheRoundAndSavesTheScore () {
-		PlayerPrefs.SetInt ("Player Score", 7);
-		Run ("tap " + Spawned ("Target"));
-		Assert.Contains ("scene Capa", Run ("wait 20"));
+		Run ("tap " + Spawned ("Target", 7));
+		Run ("wait 20");
+		Assert.Equal ("Capa", Host.scene);
 		Assert.Equal (8, PlayerPrefs.GetInt ("Player Score"));
 	}
 
 	[Fact]
 	public void TimerCountsDownThenSavesTheScoreAndEnds () {
-		PlayerPrefs.SetInt ("Player Score", 5);
-		Run ("scene Timer", "wait 2.9");
+		Enter ("Timer", 5);
+		Run ("wait 2.9");
 		Assert.Equal ("57", Shown ("Timer"));
 		Assert.Equal ("5", Shown ("Score"));
 		PlayerPrefs.SetInt ("Player Score", 9);

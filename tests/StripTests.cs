@@ -17,7 +17,8 @@ public class StripTests {
 		Assert.Null (GameObject.Find ("Panel0"));
 		Assert.NotNull (GameObject.Find ("Panel1"));
 		Assert.False (Audio ("Narration0").isPlaying);
-		Assert.Contains ("scene Buttons", Run ("wait 1", "tap Panel1", "wait 1", "tap Panel2"));
+		Run ("wait 1", "tap Panel1", "wait 1", "tap Panel2");
+		Assert.Equal ("Buttons", Host.scene);
 	}
 
 	[Fact]
@@ -31,8 +32,8 @@ public class StripTests {
 
 	[Fact]
 	public void LowScoreEndingShowsAltPanelAndFirstNarration () {
-		PlayerPrefs.SetInt ("Player Score", 50);
-		Assert.Contains ("play Narration0", Run ("scene End", "wait 0.05"));
+		Enter ("End", 50);
+		Assert.Contains ("play Narration0", Run ("wait 0.05"));
 		Assert.Equal ("Panel0Alt", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
 		Assert.Equal ("2.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
 		Assert.Contains ("play EndMusic", Run ("wait 1", "tap Panel0"));
@@ -43,8 +44,8 @@ public class StripTests {
 
 	[Fact]
 	public void HighScoreEndingPlaysSecondNarration () {
-		PlayerPrefs.SetInt ("Player Score", 150);
-		Assert.Contains ("play Narration1", Run ("scene End", "wait 0.05"));
+		Enter ("End", 150);
+		Assert.Contains ("play Narration1", Run ("wait 0.05"));
 		Assert.Equal ("Panel0", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
 		Assert.Equal ("3.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
 		Run ("wait 1", "tap Panel0");
@@ -53,8 +54,8 @@ public class StripTests {
 
 	[Fact]
 	public void ShareButtonsOpenUrlsWithTheScore () {
-		PlayerPrefs.SetInt ("Player Score", 50);
-		var output = Run ("scene End", "wait 0.05", "tap Facebook", "tap Twitter");
+		Enter ("End", 50);
+		var output = Run ("wait 0.05", "tap Facebook", "tap Twitter");
 		Assert.Contains ("open https://www.facebook.com/dialog/feed?app_id=", output);
 		Assert.Contains ("&caption=He%20aconseguit%202.5%20milions%20de%20vots", output);
 		Assert.Contains ("open http://twitter.com/intent/tweet?text=He+aconseguit+2.5+milions", output);
