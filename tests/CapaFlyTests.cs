@@ -40,6 +40,7 @@ public class CapaFlyTests {
 		Assert.Equal (3, items.Length);
 		Assert.All (items, item => Assert.Equal (100, item.transform.position.y));
 		Assert.All (items, item => Assert.InRange (item.transform.position.x, -143.3f, 138.73f));
+		Assert.All (items, item => Assert.Matches ("Sigla[0-3]", item.GetComponent<UnityEngine.UI.Image> ().sprite.name));
 		Assert.Matches ("Sigla[5-8]", Shown ("ItemB(Clone)"));
 		Assert.Equal (1, GameObject.Find ("ItemB(Clone)").GetComponent<Rigidbody2D> ().gravityScale);
 		Run ("wait 6.5");
