@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static MenuTests;
 
@@ -34,8 +33,8 @@ public class StripTests {
 	public void LowScoreEndingShowsAltPanelAndFirstNarration () {
 		Enter ("End", 50);
 		Assert.Contains ("play Narration0", Run ("wait 0.05"));
-		Assert.Equal ("Panel0Alt", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
-		Assert.Equal ("2.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
+		Assert.Equal ("Panel0Alt", Shown ("Panel0"));
+		Assert.Equal ("2.5 milions", Shown ("Result"));
 		Assert.Contains ("play EndMusic", Run ("wait 1", "tap Panel0"));
 		Assert.Null (GameObject.Find ("Panel0"));
 		Assert.NotNull (GameObject.Find ("Panel1"));
@@ -46,8 +45,8 @@ public class StripTests {
 	public void HighScoreEndingPlaysSecondNarration () {
 		Enter ("End", 150);
 		Assert.Contains ("play Narration1", Run ("wait 0.05"));
-		Assert.Equal ("Panel0", GameObject.Find ("Panel0").GetComponent<Image> ().sprite.name);
-		Assert.Equal ("3.5 milions", GameObject.Find ("Result").GetComponent<Text> ().text);
+		Assert.Equal ("Panel0", Shown ("Panel0"));
+		Assert.Equal ("3.5 milions", Shown ("Result"));
 		Run ("wait 1", "tap Panel0");
 		Assert.False (Audio ("Narration1").isPlaying);
 	}
