@@ -70,13 +70,13 @@ public class GameTimerCapa : MonoBehaviour {
 			timeGap -= Time.deltaTime;
 			if (timeGap < 0) {
 				// The gap shrinks by 0.2 per scenery step: 1.5, 1.3 and so on down to 0.5.
-				timeGap = gap - ((float)0.2 * scenery);
+				timeGap = gap - (0.2f * scenery);
 				z++;
 				Vector3 pos = new Vector3();
 				// The integer range is 10-89, so x runs from 357*0.10-179 = -143.3 to 357*0.89-179
 				// = 138.7.
 				float randomPos = Random.Range (10, 90);
-				pos.x = ((float)357 * (randomPos/100)) - 179.0f;
+				pos.x = (357 * (randomPos/100)) - 179.0f;
 				pos.y = 100;
 				pos.z = 0;
 				GameObject newSigle;
@@ -115,7 +115,7 @@ public class GameTimerCapa : MonoBehaviour {
 			} else { // test in editor
 				if (Input.GetButton("Fire1"))
 				{
-					posM = (Vector3) Input.mousePosition;
+					posM = Input.mousePosition;
 					moving = true;
 				}
 				else

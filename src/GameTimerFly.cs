@@ -70,7 +70,7 @@ public class GameTimerFly : MonoBehaviour {
 				}
 			} else { // test in editor
 				if (Input.GetButton("Fire1")) {
-					posM = (Vector3) Input.mousePosition;
+					posM = Input.mousePosition;
 					moving = true;
 				} else {
 					moving = false;
@@ -83,9 +83,9 @@ public class GameTimerFly : MonoBehaviour {
 				pos.z = 0;
 				// The touch x picks the speed band: below -71 is slow, -71 to 71 is medium and
 				// beyond that is fast.
-				if (pos.x < (float)-71) {
+				if (pos.x < -71) {
 					movement = 0.5f;
-				} else if (pos.x >= (float)-71 && pos.x < 71) {
+				} else if (pos.x >= -71 && pos.x < 71) {
 					movement = 1.5f;
 				} else {
 					movement = 2.5f;	

@@ -27,7 +27,7 @@ public class RayCaster : MonoBehaviour {
 			}
 		} else { // test in editor
 			if (Input.GetButton ("Fire1")) {
-				pos = (Vector3) Input.mousePosition;
+				pos = Input.mousePosition;
 			}
 		}
 	}

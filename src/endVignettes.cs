@@ -29,7 +29,7 @@ public class endVignettes : MonoBehaviour {
 		}
 		audioList[i].GetComponent<AudioSource> ().Play ();
 		// A stored 150 replaces "$$$$" with 3.5.
-		score = (finalScore+200)/(float)100;
+		score = (finalScore+200)/100f;
 		resultats.text = resultats.text.Replace ("$$$$", score.ToString ());
 	}
 	
