@@ -29,7 +29,7 @@ public class GameTimerCapa : MonoBehaviour {
 	private float gap = 1.5f;
 	public GameObject audios;
 	private float timeGap;
-	private int z;
+	private int spawnCount;
 	private float score;
 	private float changeScenery = 10;
 	private int scenery;
@@ -71,7 +71,7 @@ public class GameTimerCapa : MonoBehaviour {
 			if (timeGap < 0) {
 				// The gap shrinks by 0.2 per scenery step: 1.5, 1.3 and so on down to 0.5.
 				timeGap = gap - (0.2f * scenery);
-				z++;
+				spawnCount++;
 				Vector3 pos = new Vector3();
 				// The integer range is 10-89, so x runs from 357*0.10-179 = -143.3 to 357*0.89-179
 				// = 138.7.
@@ -83,7 +83,7 @@ public class GameTimerCapa : MonoBehaviour {
 				int which = Random.Range (0, 4);
 				// Every fourth spawn uses siglesB with sprites 5-8, the others use sprites 0-3, so
 				// siglesList needs nine entries.
-				if (z % 4 == 0) {
+				if (spawnCount % 4 == 0) {
 					newSigle = (GameObject) Instantiate (siglesB, pos, siglesB.transform.localRotation);
 					newSigle.GetComponent<Image>().sprite = siglesList[which+5];
 				} else {
